@@ -6,9 +6,9 @@ using System.Reflection;
 
 namespace Seqduino
 {
-    public enum Components{ None,Input,InputPullUp,Output_High,Output_Low,wire }
+    public enum Components{ None,Input,InputPullUp,Output_High,Output_Low,wire,aSwitch,bSwitch,Output,timer,counter,reset,Relay,ORWire,END,netlist,Pointer,Delete }
     public enum PortDirection{ IN,OUT}
-    public enum OperationList { NewFile, AddRow, AddColumn, DeleteRow, DeleteColumn, AddOr, DeleteOr, AddComponent, DeleteComponent }
+    public enum OperationList { NewFile, AddRow, AddColumn, DeleteRow, DeleteColumn, AddOr, DeleteOr, AddComponent, DeleteComponent, OpenFile }
 
     /// <summary>
     /// ComponentManagerクラス保存用クラス

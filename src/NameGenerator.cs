@@ -51,7 +51,7 @@ namespace Seqduino
 
             var n = "";
 
-            if(c== Components.AND_A || c == Components.bSwitch)
+            if(c== Components.aSwitch || c == Components.bSwitch)
             {
                 n = "X" + name_index_XY[0].ToString();
                 name_index_XY[0] = name_index_XY[0] + 1;

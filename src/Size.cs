@@ -9,6 +9,12 @@ namespace Seqduino
     {
         public int Width { get; set; }
         public int Height { get; set; }
+
+        public Size(int width, int height)
+        {
+            Width = width;
+            Height = height;
+        }
     }
     class SizeD
     {

@@ -138,9 +138,9 @@ namespace Seqduino.Core
                     {
                         //スイッチしかほんとうは行けないやつ
 
-                        if (cominfo.type == Components.Relay || cominfo.type == Components.bSwitch)
+                        if (cominfo.type == Components.aSwitch || cominfo.type == Components.bSwitch)
                         {
-                            // Relays and b-contacts whose name is also driven by an output are
+                            // A- and b-contacts whose name is also driven by an output are
                             // recorded here. They later get no pin of their own, and the Output is
                             // not written to a pin either.
                             if (outcom.ContainsKey(cominfo.name) && !directionDic.ContainsKey(cominfo.name))
@@ -164,13 +164,13 @@ namespace Seqduino.Core
                             case Components.ORWire:
                                 break;
                             default:
-                                if (cominfo.type == Components.Relay || cominfo.type == Components.bSwitch)
+                                if (cominfo.type == Components.aSwitch || cominfo.type == Components.bSwitch)
                                 {
                                     //出力扱いする部品
                                     //OUTPUT命令での出力として使われていたらコードから除く
                                     if (!outcom.ContainsKey(cominfo.name))
                                     {
-                                        if (cominfo.portDirection == NQInOut.Output)
+                                        if (cominfo.portDirection == PortDirection.IN)
                                         {
 
                                             if (cominfo.QinputPullUp)
@@ -351,7 +351,7 @@ namespace Seqduino.Core
                     {
                         //2019/01/20 : 名称変更をできるように、こちらにも設定。
 
-                        if (cm.Com[row][column].type == Components.Relay || cm.Com[row][column].type == Components.bSwitch)
+                        if (cm.Com[row][column].type == Components.aSwitch || cm.Com[row][column].type == Components.bSwitch)
                         {
                             // Repeated contact names get a "__n" suffix so synthesis can tell
                             // positions apart. namechange maps each suffixed name back to the
@@ -395,7 +395,7 @@ namespace Seqduino.Core
                     for (int column = 0; column < cm.Com[row].Count; column++)
                     {
                         //2019/01/20 : 名称変更をできるように、こちらにも設定。
-                        if (cm.Com[row][column].type == Components.Relay || cm.Com[row][column].type == Components.bSwitch)
+                        if (cm.Com[row][column].type == Components.aSwitch || cm.Com[row][column].type == Components.bSwitch)
                         {
                             if (namechange.ContainsKey(cm.Com[row][column].name))
                             {

@@ -161,7 +161,7 @@ namespace Seqduino.Core
                                 {
                                     // Only In-direction switches are read from a pin and reported
                                     // in SelectedPort. Other switches only get a debug entry.
-                                    if (c.portDirection == PortDirection.In)
+                                    if (c.portDirection == PortDirection.IN)
                                     {
                                         //入力スイッチ(ボタン)をとる場合
                                         localVariable.Add((c.name, "digitalRead(\"" + c.name + "\")"));

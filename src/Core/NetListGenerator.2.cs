@@ -664,9 +664,8 @@ namespace Seqduino.Core
             {
                 for (int j = 0; j < cl[i].Count; j++)
                 {
-                    // This tests Components.none, which is a different member from the
-                    // Components.None used for blank cells.
-                    if(cl[i][j].type == Components.none || cl[i][j].type == Components.bSwitch)
+                    // A timer's or counter's contacts read its done flag.
+                    if(cl[i][j].type == Components.aSwitch || cl[i][j].type == Components.bSwitch)
                     {
                         if (IsTimerList(Timer, cl[i][j].name))
                         {

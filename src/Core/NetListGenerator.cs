@@ -1,6 +1,54 @@
 namespace Seqduino.Core
 {
     /// <summary>
+    /// The side of a component: its left or its right terminal.
+    /// </summary>
+    public enum Side { left, right }
+
+    /// <summary>
+    /// Disjoint sets over the terminal ids 0..size-1, joined with union and compared by their
+    /// root.
+    /// </summary>
+    public class UnionFind
+    {
+        int[] parent;
+
+        public UnionFind(int size)
+        {
+            parent = new int[size];
+            for (int i = 0; i < size; i++)
+            {
+                parent[i] = i;
+            }
+        }
+
+        public int find(int x)
+        {
+            while (parent[x] != x)
+            {
+                parent[x] = parent[parent[x]];
+                x = parent[x];
+            }
+            return x;
+        }
+
+        public void union(int a, int b)
+        {
+            int ra = find(a);
+            int rb = find(b);
+            if (ra != rb)
+            {
+                parent[rb] = ra;
+            }
+        }
+
+        public bool connected(int a, int b)
+        {
+            return find(a) == find(b);
+        }
+    }
+
+    /// <summary>
     /// A grid cell position together with the side of the component being referred to.
     /// </summary>
     class RowColumn_and_Side : RowColumn

@@ -1,0 +1,13 @@
+using Xunit;
+namespace LadderEditor.Tests
+{
+    public class SmokeTests
+    {
+        [Fact]
+        public void Starts()
+        {
+            var f = new Seqduino.frmMain();
+            Assert.NotNull(f);
+        }
+    }
+}
