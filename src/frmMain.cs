@@ -848,8 +848,8 @@ namespace Seqduino
                     cm.DeleteOr(while_delete_index_or[i]);
                 }
 
-                dc.Update(cm.Com, cm.Or);
                 UpdatePictureSize();
+                dc.Update(cm.Com, cm.Or);
 
 
 
@@ -1477,6 +1477,7 @@ namespace Seqduino
             Upd(rm.GetString("ready"), 3, 0);
 
             UpdatePictureSize();
+            dc.Update(cm.Com, cm.Or);
         }
 
         private void mwnu_cmmentLink_Click(object sender, EventArgs e)
