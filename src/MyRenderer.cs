@@ -5,21 +5,21 @@ namespace Seqduino
 {
     /// <summary>
     /// ツールバーとメニューの描画
-    /// The professional renderer with its arrows drawn in the given colour.
+    /// The professional renderer with every item's text in the given colour.
     /// </summary>
     class MyRenderer : ToolStripProfessionalRenderer
     {
-        Color arrow;
+        Color text;
 
-        public MyRenderer(Color _arrow, ProfessionalColorTable table) : base(table)
+        public MyRenderer(Color _text, ProfessionalColorTable table) : base(table)
         {
-            arrow = _arrow;
+            text = _text;
         }
 
-        protected override void OnRenderArrow(ToolStripArrowRenderEventArgs e)
+        protected override void OnRenderItemText(ToolStripItemTextRenderEventArgs e)
         {
-            e.ArrowColor = arrow;
-            base.OnRenderArrow(e);
+            e.TextColor = text;
+            base.OnRenderItemText(e);
         }
     }
 
