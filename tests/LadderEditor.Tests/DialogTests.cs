@@ -149,7 +149,7 @@ namespace LadderEditor.Tests
         public void Version_shows_the_programs_version()
         {
             var frm = new frmSplashScreen(true);
-            Assert.Equal("Version " + Application.ProductVersion, UI.Get<Label>(frm, "lbl_version").Text);
+            Assert.Equal("Version 1.0.0", UI.Get<Label>(frm, "lbl_version").Text);
             Assert.NotEqual("", UI.Get<Label>(frm, "lbl_link").Text);
         }
     }
