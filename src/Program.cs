@@ -9,7 +9,6 @@ namespace Seqduino
         static void Main()
         {
             Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new frmMain());
         }
     }
