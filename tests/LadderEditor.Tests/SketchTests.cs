@@ -185,8 +185,12 @@ namespace LadderEditor.Tests
             Diagrams.Part(cm, 0, 2, Components.Output, "Y1", "13");
             var f = Board(cm);
             var sf = UI.Get<Seqduino.Utility.SettingFiles>(f, "sf");
-            UI.Call(f, "btn_run_Click", null, EventArgs.Empty);
+            cm.Com[0][0].Actual_Arduino_Port = "None";
+            UI.Answer(DialogResult.Cancel, () => UI.Call(f, "btn_run_Click", null, EventArgs.Empty));
+            Assert.False(File.Exists(sf.Tmpdir + "tmp.ino"));
 
+            cm.Com[0][0].Actual_Arduino_Port = "2";
+            UI.Call(f, "btn_run_Click", null, EventArgs.Empty);
             Assert.Contains("Y1 = X1;", File.ReadAllText(sf.Tmpdir + "__stmp/__stmp.ino"));
             Assert.True(File.Exists(sf.Tmpdir + "tmp.ino"));
             Assert.Equal(2, UI.Cm(f).Com.Count);
