@@ -32,6 +32,7 @@ namespace Seqduino
         public ColorManager cm = new ColorManager();
         ThickenessManager tm = new ThickenessManager();
         Font font = new Font(FontFamily.GenericSansSerif, 9f);
+        StringFormat center = new StringFormat() { Alignment = StringAlignment.Center };
 
         public DrawingComponent(PictureBox _pic, Size unit_size)
         {
@@ -133,12 +134,13 @@ namespace Seqduino
                     live.Add(new RowColumn(i, j));
 
                     int index;
-                    List<RowColumn> wires;
-                    if (ng != null && ng.RowColumnToCT_Include_Wire != null
-                        && ng.RowColumnToCT_Include_Wire.TryGetValue(new RowColumn(i, j), out index)
-                        && (wires = ng.nodeNameToWire[ng.CT_Include_Wire[index].right]) != null)
+                    if (ng != null && ng.RowColumnToCT_Include_Wire != null && ng.RowColumnToCT_Include_Wire.TryGetValue(new RowColumn(i, j), out index))
                     {
-                        live.AddRange(wires);
+                        List<RowColumn> wires = ng.nodeNameToWire[ng.CT_Include_Wire[index].right];
+                        if (wires != null)
+                        {
+                            live.AddRange(wires);
+                        }
                     }
                 }
             }
@@ -217,7 +219,6 @@ namespace Seqduino
             int b = rect.Right - rect.Width * 2 / 5;
             int h = rect.Height / 6;
             int cx = rect.X + rect.Width / 2;
-            StringFormat center = new StringFormat() { Alignment = StringAlignment.Center };
 
             using (Pen wire = new Pen(live ? cm.Wire_Select : cm.Wire, live ? tm.Component_Select : tm.Wire))
             using (Pen part = new Pen(live ? cm.Component_Select : cm.Component, live ? tm.Component_Select : tm.Component))

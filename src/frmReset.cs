@@ -20,6 +20,7 @@ namespace Seqduino
             cl = c;
             rc = r;
 
+            // lan_jp holds this label under the key without the space.
             lbl_counter.Text = frmMain.rm.GetString("reset_ counter") ?? frmMain.rm.GetString("reset_counter");
             button1.Text = frmMain.rm.GetString("OK");
             button2.Text = frmMain.rm.GetString("Cancel");
