@@ -386,10 +386,9 @@ namespace Seqduino
         /// <returns>エラーが起こったらその内容が帰る</returns>
         public string AddRow(int i)
         {
-            // NewComponentTrack is called with reporting on, so it records an AddRow snapshot
-            // before the row is inserted, and a second one follows below; the column count is
-            // taken from row 0, which assumes a rectangular grid.
-            Com.Insert(i, NewComponentTrack(Com[0].Count));
+            // The row is built without reporting, so the only AddRow snapshot is the one below;
+            // the column count is taken from row 0, which assumes a rectangular grid.
+            Com.Insert(i, NewComponentTrack(Com[0].Count, false));
             // Endpoints at row i or below move down by one, so an OR keeps pointing at the same
             // parts.
             MoveOr(i, +1);
@@ -402,8 +401,9 @@ namespace Seqduino
 
         public string DeleteRow(int i)
         {
-            // Endpoints at row i or below move up by one before the row is removed; an OR whose
-            // two ends then coincide is dropped by MoveOr.
+            // An OR with an end on row i goes with it; the endpoints below move up by one before
+            // the row is removed, so an OR that spans row i shrinks.
+            Or.RemoveAll(o => o.from.row == i || o.to.row == i);
             MoveOr(i, -1);
             Com.RemoveAt(i);
 
@@ -579,17 +579,12 @@ namespace Seqduino
             }
 
             // When an edit follows an undo, the redo entries above the current position are
-            // dropped first; a position of 0 is raised to 1 so the initial NewFile snapshot always
-            // survives. Example: 5 items, position 2, so items 2 to 4 are removed and the position
-            // becomes 1.
+            // dropped first; the snapshot at the position is the current state and stays.
+            // Example: 5 items, position 2, so items 3 and 4 are removed and the position stays 2.
             if (CurrentPos_History + 1 != History.Count)
             {
-                if(CurrentPos_History == 0)
-                {
-                    CurrentPos_History = 1;
-                }
                 //Redo機能を失わせる。
-                History.RemoveRange(CurrentPos_History, History.Count - CurrentPos_History);
+                History.RemoveRange(CurrentPos_History + 1, History.Count - CurrentPos_History - 1);
                 CurrentPos_History = History.Count - 1;
             }
 

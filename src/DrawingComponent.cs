@@ -10,8 +10,8 @@ namespace Seqduino
     /// <summary>
     /// 盤面の描画クラス
     /// Draws the grid into the picture box's bitmap: row numbers and the left rail in the header,
-    /// the right rail in the tale, each cell's symbol with its name above and its comment below,
-    /// and each OR as a vertical line on the right edge of its from cell.
+    /// the right rail on the last column's right edge, each cell's symbol with its name above and
+    /// its comment below, and each OR as a vertical line on the right edge of its from cell.
     /// </summary>
     class DrawingComponent
     {
@@ -28,7 +28,7 @@ namespace Seqduino
         PictureBox pic;
         public Size UnitSize;
         public int HeaderWidth = 40;
-        public int TaleWidth = 20;
+        public int TaleWidth = 0;
         public ColorManager cm = new ColorManager();
         ThickenessManager tm = new ThickenessManager();
         Font font = new Font(FontFamily.GenericSansSerif, 9f);
@@ -197,7 +197,7 @@ namespace Seqduino
                     }
                 }
                 g.DrawLine(wire, HeaderWidth, 0, HeaderWidth, bottom);
-                g.DrawLine(wire, right, 0, right, bottom);
+                g.DrawLine(wire, right - tm.Wire / 2, 0, right - tm.Wire / 2, bottom);
 
                 foreach (ORList_Index o in or)
                 {

@@ -458,16 +458,14 @@ namespace Seqduino
             }
 
             RowColumn rc = RowColumn.getIndex(e.Location, dc.HeaderWidth, dc.UnitSize);
-            // These assignments write back the value they just compared against, so they change
-            // nothing. The label shows 1-based positions, e.g. index (0,2) reads as row 1, column
-            // 3.
+            // The label shows 1-based positions, e.g. index (0,2) reads as row 1, column 3.
             if (cm.Com.Count == rc.row)
             {
-                rc.row = cm.Com.Count;
+                rc.row = cm.Com.Count - 1;
             }
             if (cm.Com[0].Count == rc.column)
             {
-                rc.column = cm.Com[0].Count;
+                rc.column = cm.Com[0].Count - 1;
             }
             lbl_rc.Text = string.Format("{0}: {2}{1}, {4}{3}", rm.GetString("cursor_posi"), rc.row + 1, rm.GetString("row"), rc.column + 1, rm.GetString("column"));
 
@@ -815,9 +813,7 @@ namespace Seqduino
 
                 //削除行のORワイヤーを削除する
                 List<int> while_delete_index_or = new List<int>();
-                // This loop is bounded by the list it fills, which starts empty, so the body never
-                // runs and no OR wire is queued for deletion here.
-                for (int i = 0; i < while_delete_index_or.Count; i++)
+                for (int i = 0; i < cm.Or.Count; i++)
                 {
                     if (cm.IsIndexInList(cm.Or[i].from.row, while_delete_index) == true)
                     {
@@ -832,7 +828,13 @@ namespace Seqduino
                     }
                 }
 
-
+                // OR wires are removed before the rows, while their indices still hold, walking
+                // the collected indices from last to first so that removing one does not shift
+                // the positions still to be removed.
+                for (int i = while_delete_index_or.Count - 1; i >= 0; i--)
+                {
+                    cm.DeleteOr(while_delete_index_or[i]);
+                }
 
                 // Deletes rows whose only cells are wires, resets, relays or empty, from the
                 // bottom up so earlier indices stay valid. The loop stops at index 1, so the first
@@ -840,12 +842,6 @@ namespace Seqduino
                 for (int i = while_delete_index.Count - 1; i >= 1; i--)
                 {
                     cm.DeleteRow(while_delete_index[i]);
-                }
-                // OR wires are removed after the rows, walking the collected indices from last to
-                // first so that removing one does not shift the positions still to be removed.
-                for (int i = while_delete_index_or.Count - 1; i >= 0; i--)
-                {
-                    cm.DeleteOr(while_delete_index_or[i]);
                 }
 
                 UpdatePictureSize();
@@ -908,7 +904,7 @@ namespace Seqduino
             {
                 MessageBox.Show(rm.GetString("err_upload")+"\r\n*"+sf.ArduinoDir+ "arduino.exe");
                 Upd(rm.GetString("ready"), 3, 0);
-                return upload_result;
+                return true;
             }
 
         }

@@ -14,8 +14,7 @@ namespace Seqduino.Core
     static class ArduinoCodeMaker
     {
         /// <summary>
-        /// Shared across calls. Only IsTimerExist is cleared at the start of GetCode, so the
-        /// counter and reset-switch flags stay true after any diagram that had them.
+        /// Shared across calls; all three are cleared at the start of GetCode.
         /// </summary>
         static bool IsTimerExist;
         static bool IsCounterExist;
@@ -93,6 +92,8 @@ namespace Seqduino.Core
             string ErrMsg = "";
 
             IsTimerExist = false;
+            IsCounterExist = false;
+            IsResetSWExist = false;
 
             StringBuilder code_vars = new StringBuilder();
             StringBuilder code_vars_decl = new StringBuilder();

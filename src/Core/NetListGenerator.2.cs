@@ -30,8 +30,8 @@ namespace Seqduino.Core
         /// </summary>
         public List<int> wire_index;
         /// <summary>
-        /// Maps a wire's left net id, taken after the wire's terminals were unioned, to the cells
-        /// of the wires on that net.
+        /// Maps a wire's net id, taken once all the unions are done, to the cells of the wires on
+        /// that net.
         /// </summary>
         public MultiMap<int, RowColumn> nodeNameToWire;
         /// <summary>
@@ -112,8 +112,8 @@ namespace Seqduino.Core
         }
         /// <summary>
         /// Reports each non-wire component whose left and right terminals land on the same net once
-        /// wires and OR links are merged. The report is one line per component, giving its
-        /// zero-based row and column. As a side effect it fills the CT_Include_Wire, wire_index and
+        /// wires and OR links are merged. The report is one line per component, giving its row and
+        /// column counted from 1. As a side effect it fills the CT_Include_Wire, wire_index and
         /// nodeNameTo* tables used by other callers.
         /// </summary>
         public string GetShortComponents(List<ORList_Index> or)
@@ -221,9 +221,6 @@ namespace Seqduino.Core
                 // ワイヤー蔵の判定
                 if (this.IsComponent(ct[i].name, Components.wire, n_c))
                 {
-                    // The roots are refreshed straight away so nodeNameToWire below is keyed by
-                    // the merged net id. Wires handled earlier in this loop may still hold a root
-                    // that a later union has changed.
                     uf.union(ct[i].left, ct[i].right);
                     ct[i].left = uf.find(ct[i].left);
                     ct[i].right = uf.find(ct[i].right);
@@ -242,7 +239,7 @@ namespace Seqduino.Core
             this.nodeNameToWire = new MultiMap<int, RowColumn>();
             for (int i = 0; i < this.wire_index.Count; i++)
             {
-                this.nodeNameToWire.Add(ct[this.wire_index[i]].left, ct[this.wire_index[i]].rc);
+                this.nodeNameToWire.Add(uf.find(ct[this.wire_index[i]].left), ct[this.wire_index[i]].rc);
             }
 
             this.nodeNameToOrWire = new MultiMap<int, int>();
@@ -282,8 +279,8 @@ namespace Seqduino.Core
                 if (ct[i].left == ct[i].right)
                 {
                     ss.AppendFormat("({0}, {1})のコンポーネント{2}はショートしています。",
-                            ct[i].rc.row,
-                            ct[i].rc.column,
+                            ct[i].rc.row + 1,
+                            ct[i].rc.column + 1,
                             ct[i].name);
                     ss.AppendLine();
                 }

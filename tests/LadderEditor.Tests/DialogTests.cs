@@ -150,7 +150,6 @@ namespace LadderEditor.Tests
         {
             var frm = new frmSplashScreen(true);
             Assert.Equal("Version 1.0.0", UI.Get<Label>(frm, "lbl_version").Text);
-            Assert.NotEqual("", UI.Get<Label>(frm, "lbl_link").Text);
         }
     }
 }

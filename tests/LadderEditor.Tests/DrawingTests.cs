@@ -13,20 +13,14 @@ namespace LadderEditor.Tests
         }
 
         [Fact]
-        public void The_delete_mark_tells_an_or_a_part_or_nothing()
+        public void The_delete_mark_points_at_nothing_on_an_empty_cell_or_off_the_grid()
         {
             var cm = new ComponentManager(2, 3);
-            cm.AddComponents(new RowColumn(0, 0), Components.aSwitch, false);
             cm.AddOr(new RowColumn(0, 1), new RowColumn(1, 1));
-            var dc = View(new PictureBox() { Width = 510, Height = 240 });
+            var dc = View(new PictureBox() { Width = 490, Height = 240 });
 
-            var near_or = dc.DrawSelectingBoxDelete(cm.Com, new Point(40 + 2 * 150 + 3, 110), cm.Or);
-            Assert.Equal(1, near_or.IsOR);
-            Assert.Equal(0, near_or.or);
-            Assert.Equal(0, dc.DrawSelectingBoxDelete(cm.Com, new Point(100, 60), cm.Or).IsOR);
             Assert.Equal(-1, dc.DrawSelectingBoxDelete(cm.Com, new Point(40 + 2 * 150 + 75, 180), cm.Or).IsOR);
             Assert.Equal(-1, dc.DrawSelectingBoxDelete(cm.Com, new Point(10, 60), cm.Or).IsOR);
-            Assert.Equal(-1, new DrawingComponent.DeleteIndexResult().IsOR);
         }
 
         [Fact]

@@ -60,6 +60,7 @@ namespace LadderEditor.Tests
             Assert.Equal(Components.counter, UI.Cm(f).Com[2][4].type);
             Assert.Equal(Components.reset, UI.Cm(f).Com[3][4].type);
             Assert.Equal(5, UI.Cm(f).Com.Count);
+            Assert.Equal(40 + 5 * 150, UI.Get<PictureBox>(f, "picMain").Width);
 
             UI.Key(f, Keys.P);
             UI.Click(f, 1, 0);
@@ -147,6 +148,10 @@ namespace LadderEditor.Tests
             Assert.Equal(new RowColumn(1, 0), or.from);
             Assert.Equal(new RowColumn(2, 0), or.to);
             Assert.Equal(5, UI.Cm(f).Com[3].Count);
+
+            UI.Move(f, UI.At(1, 0));
+            UI.Call(f, "menu_delete_row_Click", null, EventArgs.Empty);
+            Assert.Empty(UI.Cm(f).Or);
         }
 
         [Fact]
@@ -184,12 +189,24 @@ namespace LadderEditor.Tests
             UI.Click(f, 0, 0);
             UI.Key(f, Keys.Z | Keys.Control);
             Assert.Empty(UI.Cm(f).Or);
+            UI.Key(f, Keys.B);
+            UI.Click(f, 0, 1);
+            UI.Key(f, Keys.Z | Keys.Control);
+            Assert.Equal(Components.aSwitch, UI.Cm(f).Com[0][0].type);
+            Assert.Equal(Components.None, UI.Cm(f).Com[0][1].type);
             UI.Key(f, Keys.Z | Keys.Control);
             Assert.Equal(Components.None, UI.Cm(f).Com[0][0].type);
             UI.Key(f, Keys.Y | Keys.Control);
             UI.Call(f, "btn_redo_Click", null, EventArgs.Empty);
-            Assert.Equal(Components.aSwitch, UI.Cm(f).Com[0][0].type);
-            Assert.Single(UI.Cm(f).Or);
+            Assert.Equal(Components.bSwitch, UI.Cm(f).Com[0][1].type);
+
+            UI.Click(f, 3, 0);
+            UI.Key(f, Keys.Z | Keys.Control);
+            Assert.Equal(Components.None, UI.Cm(f).Com[3][0].type);
+            UI.Key(f, Keys.Z | Keys.Control);
+            Assert.Equal(4, UI.Cm(f).Com.Count);
+            UI.Key(f, Keys.Z | Keys.Control);
+            Assert.Equal(Components.None, UI.Cm(f).Com[0][1].type);
         }
 
         [Fact]
@@ -267,6 +284,8 @@ namespace LadderEditor.Tests
             var f = UI.Main();
             UI.Move(f, UI.At(1, 2));
             Assert.Equal("Cursor: Row 2, Column 3", UI.Get<ToolStripStatusLabel>(f, "lbl_rc").Text);
+            UI.Move(f, new MouseEventArgs(MouseButtons.None, 0, 40 + 5 * 150 + 5, 4 * 120 + 5, 0));
+            Assert.Equal("Cursor: Row 4, Column 5", UI.Get<ToolStripStatusLabel>(f, "lbl_rc").Text);
         }
     }
 }

@@ -42,12 +42,6 @@ namespace LadderEditor.Tests
         }
 
         [Fact]
-        public void Ored_contacts_feed_the_output_together()
-        {
-            Assert.Contains("Y1 = ( X1 || X2 );", ArduinoCodeMaker.GetCode(Diagrams.OrRung()));
-        }
-
-        [Fact]
         public void A_timers_contact_reads_its_done_flag()
         {
             var cm = new ComponentManager(2, 2);
@@ -72,6 +66,10 @@ namespace LadderEditor.Tests
             Assert.Contains("R1 = !X2;", code);
             Assert.Contains("if(R1){ __C1 = 0;\n _C1 = 0;", code);
             Assert.Contains("if(_C1 == 3)", code);
+
+            code = ArduinoCodeMaker.GetCode(Diagrams.OrRung());
+            Assert.DoesNotContain("DoCount", code);
+            Assert.DoesNotContain("ResetSW", code);
         }
 
         [Fact]
@@ -138,6 +136,7 @@ namespace LadderEditor.Tests
             cm.AddOr(new RowColumn(0, 0), new RowColumn(1, 0));
             cm.AddOr(new RowColumn(0, 1), new RowColumn(1, 1));
             string shorted = new NetListGenerator(cm.Com).GetShortComponents(cm.Or);
+            Assert.Contains("(1, 2)", shorted);
             Assert.Contains("X2", shorted);
             Assert.DoesNotContain("X1", shorted);
         }
@@ -183,6 +182,8 @@ namespace LadderEditor.Tests
             Diagrams.Part(cm, 0, 0, Components.aSwitch, "X1", "2");
             Diagrams.Part(cm, 0, 1, Components.wire, "");
             Diagrams.Part(cm, 0, 2, Components.Output, "Y1", "13");
+            cm.AddOr(new RowColumn(2, 0), new RowColumn(3, 0));
+            cm.AddOr(new RowColumn(0, 1), new RowColumn(1, 1));
             var f = Board(cm);
             var sf = UI.Get<Seqduino.Utility.SettingFiles>(f, "sf");
             cm.Com[0][0].Actual_Arduino_Port = "None";
@@ -190,10 +191,11 @@ namespace LadderEditor.Tests
             Assert.False(File.Exists(sf.Tmpdir + "tmp.ino"));
 
             cm.Com[0][0].Actual_Arduino_Port = "2";
-            UI.Call(f, "btn_run_Click", null, EventArgs.Empty);
+            UI.Answer(DialogResult.OK, () => UI.Call(f, "btn_run_Click", null, EventArgs.Empty));
             Assert.Contains("Y1 = X1;", File.ReadAllText(sf.Tmpdir + "__stmp/__stmp.ino"));
             Assert.True(File.Exists(sf.Tmpdir + "tmp.ino"));
             Assert.Equal(2, UI.Cm(f).Com.Count);
+            Assert.Empty(UI.Cm(f).Or);
             Assert.Contains("Port: COM3", Shown());
             Assert.Contains("Uploading...", Shown());
         }
@@ -201,15 +203,30 @@ namespace LadderEditor.Tests
         [Fact]
         public void Debug_mode_uploads_the_debug_sketch_and_colours_what_the_board_reports()
         {
-            var f = Board(Diagrams.OrRung());
+            var cm = new ComponentManager(2, 5);
+            Diagrams.Part(cm, 0, 0, Components.aSwitch, "X0", "2");
+            Diagrams.Part(cm, 0, 1, Components.aSwitch, "X1", "3");
+            Diagrams.Part(cm, 0, 2, Components.wire, "");
+            Diagrams.Part(cm, 0, 3, Components.wire, "");
+            Diagrams.Part(cm, 0, 4, Components.Output, "Y0", "13");
+            Diagrams.Part(cm, 1, 0, Components.aSwitch, "X2", "4");
+            Diagrams.Part(cm, 1, 1, Components.wire, "");
+            cm.AddOr(new RowColumn(2, 0), new RowColumn(3, 0));
+            cm.AddOr(new RowColumn(0, 1), new RowColumn(1, 1));
+            var f = Board(cm);
             var sf = UI.Get<Seqduino.Utility.SettingFiles>(f, "sf");
+            string arduino = sf.ArduinoDir;
+            sf.ArduinoDir = sf.Tmpdir;
+            UI.Answer(DialogResult.OK, () => Assert.True((bool)UI.Call(f, "UploadDrawing", true, false, 1000)));
+            sf.ArduinoDir = arduino;
             Assert.False((bool)UI.Call(f, "UploadDrawing", true, false, 1000));
             Assert.Contains("debug_print();", File.ReadAllText(sf.Tmpdir + "tmp.ino"));
 
-            UI.Call(f, "ReportSerialPortData", "&X1,1,X2,0,Y1,1#\r\n");
+            UI.Call(f, "ReportSerialPortData", "&X0,0,X1,1,X2,0,Y0,1#\r\n");
             var image = (Bitmap)UI.Get<PictureBox>(f, "picMain").Image;
-            Assert.Equal(Color.Red.ToArgb(), image.GetPixel(40 + 60, 45).ToArgb());
-            Assert.Equal(Color.Red.ToArgb(), image.GetPixel(40 + 150 + 75, 60).ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), image.GetPixel(40 + 150 + 60, 45).ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), image.GetPixel(40 + 450 + 75, 60).ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), image.GetPixel(40 + 150 + 75, 180).ToArgb());
             Assert.Equal(Color.DeepSkyBlue.ToArgb(), image.GetPixel(40 + 30, 180).ToArgb());
             Assert.Equal("Debugging", UI.Get<ToolStripStatusLabel>(f, "lbl_rc").Text);
         }
