@@ -43,7 +43,7 @@ namespace Seqduino
 
         public void Update(List<List<Component>> com, List<ORList_Index> or)
         {
-            Draw(com, or, null, null).Dispose();
+            Draw(com, or, null, null, null).Dispose();
             pic.Refresh();
         }
 
@@ -53,7 +53,7 @@ namespace Seqduino
         /// </summary>
         public void DrawSelectingBox(List<List<Component>> com, Point pt, List<ORList_Index> or, bool IsOrMode, bool IsError)
         {
-            using (Graphics g = Draw(com, or, null, null))
+            using (Graphics g = Draw(com, or, null, null, null))
             using (Pen pen = new Pen(IsError ? cm.ErrorSelection : cm.Selection, tm.Selection))
             {
                 RowColumn rc = RowColumn.getIndex(pt, HeaderWidth, UnitSize);
@@ -81,7 +81,7 @@ namespace Seqduino
         public DeleteIndexResult DrawSelectingBoxDelete(List<List<Component>> com, Point pt, List<ORList_Index> or)
         {
             DeleteIndexResult ret = new DeleteIndexResult();
-            using (Graphics g = Draw(com, or, null, null))
+            using (Graphics g = Draw(com, or, null, null, null))
             using (Pen pen = new Pen(cm.Selection, tm.Selection))
             {
                 RowColumn rc = RowColumn.getIndex(pt, HeaderWidth, UnitSize);
@@ -110,8 +110,8 @@ namespace Seqduino
 
         /// <summary>
         /// values are the board's (name, value) pairs. A part whose value is not 0 is drawn in the
-        /// selected colours with the wires on the net its right terminal feeds, and a timer or
-        /// counter shows its count, reported under "_" + name.
+        /// selected colours with the wires and ORs on the net its right terminal feeds, and a timer
+        /// or counter shows its count, reported under "_" + name.
         /// </summary>
         public void Update_Debug(List<List<Component>> com, List<ORList_Index> or, List<(string, int)> values, NetListGenerator ng)
         {
@@ -122,6 +122,7 @@ namespace Seqduino
             }
 
             List<RowColumn> live = new List<RowColumn>();
+            List<int> live_or = new List<int>();
             for (int i = 0; i < com.Count; i++)
             {
                 for (int j = 0; j < com[i].Count; j++)
@@ -141,11 +142,16 @@ namespace Seqduino
                         {
                             live.AddRange(wires);
                         }
+                        List<int> ors = ng.nodeNameToOrWire[ng.CT_Include_Wire[index].right];
+                        if (ors != null)
+                        {
+                            live_or.AddRange(ors);
+                        }
                     }
                 }
             }
 
-            Draw(com, or, dic, live).Dispose();
+            Draw(com, or, dic, live, live_or).Dispose();
             pic.Refresh();
         }
 
@@ -173,7 +179,7 @@ namespace Seqduino
         /// <summary>
         /// Draws the whole diagram and returns the graphics of the bitmap for the marks.
         /// </summary>
-        Graphics Draw(List<List<Component>> com, List<ORList_Index> or, Dictionary<string, int> values, List<RowColumn> live)
+        Graphics Draw(List<List<Component>> com, List<ORList_Index> or, Dictionary<string, int> values, List<RowColumn> live, List<int> live_or)
         {
             Graphics g = Graphics.FromImage(pic.Image);
             g.SmoothingMode = SmoothingMode.AntiAlias;
@@ -184,6 +190,7 @@ namespace Seqduino
             using (Pen header = new Pen(cm.Header) { DashStyle = DashStyle.Dot })
             using (Brush header_text = new SolidBrush(cm.Header))
             using (Pen wire = new Pen(cm.Wire, tm.Wire))
+            using (Pen wire_select = new Pen(cm.Wire_Select, tm.Component_Select))
             {
                 for (int i = 0; i < com.Count; i++)
                 {
@@ -199,9 +206,9 @@ namespace Seqduino
                 g.DrawLine(wire, HeaderWidth, 0, HeaderWidth, bottom);
                 g.DrawLine(wire, right - tm.Wire / 2, 0, right - tm.Wire / 2, bottom);
 
-                foreach (ORList_Index o in or)
+                for (int i = 0; i < or.Count; i++)
                 {
-                    DrawOr(g, wire, o);
+                    DrawOr(g, live_or != null && live_or.Contains(i) ? wire_select : wire, or[i]);
                 }
             }
             return g;

@@ -35,7 +35,8 @@ namespace Seqduino.Core
         /// </summary>
         public MultiMap<int, RowColumn> nodeNameToWire;
         /// <summary>
-        /// Maps the union-find root of each OR link to that link's index in the or list.
+        /// Maps an OR link's net id, taken once all the unions are done, to that link's index in
+        /// the or list.
         /// </summary>
         public MultiMap<int, int> nodeNameToOrWire;
         /// <summary>
@@ -245,7 +246,7 @@ namespace Seqduino.Core
             this.nodeNameToOrWire = new MultiMap<int, int>();
             for (int i = 0; i < or.Count; i++)
             {
-                this.nodeNameToOrWire.Add(or[i].nodeindex, i);
+                this.nodeNameToOrWire.Add(uf.find(or[i].nodeindex), i);
             }
 
             this.RowColumnToCT_Include_Wire = new Dictionary<RowColumn, int>();

@@ -211,7 +211,6 @@ namespace LadderEditor.Tests
             Diagrams.Part(cm, 0, 4, Components.Output, "Y0", "13");
             Diagrams.Part(cm, 1, 0, Components.aSwitch, "X2", "4");
             Diagrams.Part(cm, 1, 1, Components.wire, "");
-            cm.AddOr(new RowColumn(2, 0), new RowColumn(3, 0));
             cm.AddOr(new RowColumn(0, 1), new RowColumn(1, 1));
             var f = Board(cm);
             var sf = UI.Get<Seqduino.Utility.SettingFiles>(f, "sf");
@@ -227,6 +226,7 @@ namespace LadderEditor.Tests
             Assert.Equal(Color.Red.ToArgb(), image.GetPixel(40 + 150 + 60, 45).ToArgb());
             Assert.Equal(Color.Red.ToArgb(), image.GetPixel(40 + 450 + 75, 60).ToArgb());
             Assert.Equal(Color.Red.ToArgb(), image.GetPixel(40 + 150 + 75, 180).ToArgb());
+            Assert.Equal(Color.Red.ToArgb(), image.GetPixel(40 + 300, 120).ToArgb());
             Assert.Equal(Color.DeepSkyBlue.ToArgb(), image.GetPixel(40 + 30, 180).ToArgb());
             Assert.Equal("Debugging", UI.Get<ToolStripStatusLabel>(f, "lbl_rc").Text);
         }
