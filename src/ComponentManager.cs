@@ -437,6 +437,9 @@ namespace Seqduino
         
         public string DeleteColumn( int index)
         {
+            // As with rows, an OR with an end on the deleted column goes with it; the ORs right
+            // of it move one column left.
+            Or.RemoveAll(o => o.from.column == index || o.to.column == index);
             MoveOr(index, -1, false);
 
             // The rows are rebuilt without column index instead of being removed in place; every

@@ -95,6 +95,7 @@ namespace Seqduino
             c.Time = txt_timer.Text;
             c.comment = txt_comment.Text;
             c.QinputPullUp = chk_usingpullup.Checked;
+            c.IsCommentLinked = chk_comment.Checked;
 
             // A null selection is written as "None" for the port and "" for the direction. The ""
             // direction then maps to IN.
@@ -202,9 +203,9 @@ namespace Seqduino
 
         private bool CheckTimer(string cnt)
         {
-            // This passes when every character is a digit, so "10" passes and "1.5" fails. An
-            // empty string also passes, because 0 matches equals length 0.
-            var matches = System.Text.RegularExpressions.Regex.Matches(cnt, @"[\d]");
+            // This passes when every character is an ASCII digit, so "10" passes and "1.5" or a
+            // full-width "１０" fails. An empty string also passes, because 0 matches equals length 0.
+            var matches = System.Text.RegularExpressions.Regex.Matches(cnt, @"[0-9]");
             int length_match_timer = matches.Count;
             if (length_match_timer == cnt.Length)
             {

@@ -883,9 +883,11 @@ namespace Seqduino
 
                 Process p = Process.Start(new ProcessStartInfo(sf.ArduinoDir + "arduino.exe", ArduinoCommander.GetExecuteCommand(sf.Boards, PortName, sf.Tmpdir + "__stmp\\__stmp.ino")) { CreateNoWindow = true, UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true, StandardOutputEncoding = System.Text.Encoding.UTF8, StandardErrorEncoding = System.Text.Encoding.UTF8 });
 
-                // ReadToEnd on both streams blocks the UI until the IDE exits. Standard output is
-                // read fully before standard error.
-                var frm2 = new frmViewSource(p.StandardOutput.ReadToEnd() + "\n" + p.StandardError.ReadToEnd(), "サマリー");
+                // ReadToEnd blocks the UI until the IDE exits. Standard error is read alongside
+                // standard output, so a full error pipe cannot stall the IDE.
+                var stderr = p.StandardError.ReadToEndAsync();
+                var frm2 = new frmViewSource(p.StandardOutput.ReadToEnd() + "\n" + stderr.Result, "サマリー");
+                p.Dispose();
 
                if (frm2.txt.IndexOf("Uploading...") == -1)//残念ながらアップロード失敗
                 {
@@ -1425,6 +1427,7 @@ namespace Seqduino
                 RectangleF srcR = new RectangleF(0, (int)(i * size.Height), picMain.Image.Width, (int)(size.Height));
 
                 bg.DrawImage(picMain.Image, destR, srcR, GraphicsUnit.Pixel);
+                bg.Dispose();
 
                 bmp.Add(b);
             }
@@ -1445,6 +1448,7 @@ namespace Seqduino
             {
                 e.HasMorePages = false;
             }
+            bmp.ForEach(b => b.Dispose());
         }
 
         private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)

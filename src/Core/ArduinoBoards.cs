@@ -64,10 +64,9 @@ namespace Seqduino.Core
 		/// <returns></returns>
 		public static String GetExecuteCommand(Board board, String com, String sketch_path)
 		{
-			// Example: for Uno on COM3 this gives "--board arduino:avr:uno --port COM3 --upload
-			// <sketch_path>". No quoting is added, so a path with spaces reaches the command line
-			// as is.
-			return string.Format("--board {0} --port {1} --upload {2}", board.boardSelectorCMD, com, sketch_path);
+			// Example: for Uno on COM3 this gives: --board arduino:avr:uno --port COM3 --upload
+			// "<sketch_path>". The path is quoted, so one with spaces stays one argument.
+			return string.Format("--board {0} --port {1} --upload \"{2}\"", board.boardSelectorCMD, com, sketch_path);
 		}
 
 		/// <summary>

@@ -82,7 +82,7 @@ namespace Seqduino.Core
 
         /// <summary>
         /// Returns the sketch source. On failure it returns the collected messages with err set to
-        /// true. Any exception turns into an empty string and leaves err unchanged. ReportPer is
+        /// true. An exception returns its message with err set too. ReportPer is
         /// the number of loop() passes between debug reports.
         /// </summary>
         public static string GetCode(ComponentManager cm, ref bool err, bool DebugMode = false, int ReportPer = 1000, bool isRun_Err_Mode = false)
@@ -104,6 +104,7 @@ namespace Seqduino.Core
             StringBuilder code_loop = new StringBuilder();
             StringBuilder code_func = new StringBuilder();
 
+            List<Component> outputs = new List<Component>();
             List<Component> timers = new List<Component>();
             List<Component> counters = new List<Component>();
             List<Component> resetsws = new List<Component>();
@@ -197,7 +198,7 @@ namespace Seqduino.Core
                                         }
                                         else
                                         {
-                                            code_vars.AppendFormat("#define {0} ({1})", cominfo.name, "digitalWrite(" + cominfo.Actual_Arduino_Port + ")");
+                                            code_vars.AppendFormat("#define {0} ({1})", cominfo.name, "digitalRead(" + cominfo.Actual_Arduino_Port + ")");
                                             code_vars.AppendLine();
                                             code_vars_init.AppendFormat("pinMode({0}, {1});", cominfo.Actual_Arduino_Port, "OUTPUT");
                                             code_vars_init.AppendLine();
@@ -209,8 +210,10 @@ namespace Seqduino.Core
                                         }
                                     }
                                 }
-                                else if (cominfo.type == Components.Output)
+                                else if (cominfo.type == Components.Output && !IsTimerList(outputs, cominfo.name))
                                 {
+                                    // Coils that share a name drive one variable, declared once.
+                                    outputs.Add(cominfo);
                                     code_vars_decl.AppendFormat("int {0} = {1};\r\n", cominfo.name, "0");
                                     // An Output that shares its name with a contact stays an
                                     // internal variable only. Without this check it would also be
@@ -472,9 +475,10 @@ namespace Seqduino.Core
 
 
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                return "";
+                err = true;
+                return e.Message;
             }
 
         }
@@ -499,15 +503,15 @@ namespace Seqduino.Core
         }
 
         /// <summary>
-        /// True only for a non-empty string of digits. Checks each character, so "12a" fails and
-        /// "007" passes.
+        /// True only for a non-empty string of ASCII digits. Checks each character, so "12a" and a
+        /// full-width "１２" fail and "007" passes.
         /// </summary>
         static bool CheckTimer(string cnt)
         {
             // An empty count would otherwise match zero digits against zero length and pass.
             if (cnt.Length == 0) return false;
 
-            return Regex.Matches(cnt, @"[\d]").Count == cnt.Length;
+            return Regex.Matches(cnt, @"[0-9]").Count == cnt.Length;
         }
     }
 }

@@ -33,12 +33,11 @@ namespace Seqduino.Core
             return s;
         }
         /// <summary>
-        /// The port and sketch path are inserted unquoted, so a path with spaces splits into
-        /// separate arguments.
+        /// The sketch path is quoted, so a path with spaces stays one argument.
         /// </summary>
         public static string GetExecuteCommand(Boards board, string com, string sketch_path)
         {
-            return string.Format("--board {0} --port {1} --upload {2}", GetBoardName(board), com, sketch_path);
+            return string.Format("--board {0} --port {1} --upload \"{2}\"", GetBoardName(board), com, sketch_path);
         }
     }
 }

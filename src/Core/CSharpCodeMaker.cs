@@ -14,8 +14,7 @@ namespace Seqduino.Core
     class CSharpCodeMaker
     {
         /// <summary>
-        /// These flags are static, so they survive between GetCode calls. Only IsTimerExist is
-        /// cleared at the start of each call.
+        /// These flags are static; all three are cleared at the start of each GetCode call.
         /// </summary>
         private static bool IsTimerExist = false;
         private static bool IsCounterExist = false;
@@ -99,6 +98,8 @@ namespace Seqduino.Core
             bool is_err = false;
             String err_message = "";
             IsTimerExist = false;
+            IsCounterExist = false;
+            IsResetSWExist = false;
             StringBuilder sb_global = new StringBuilder();  // グローバル変数
             StringBuilder sb_global_local = new StringBuilder();  // グローバル変数
             StringBuilder sb_setup = new StringBuilder();   // セットアップ
@@ -161,7 +162,8 @@ namespace Seqduino.Core
                                 {
                                     // Only In-direction switches are read from a pin and reported
                                     // in SelectedPort. Other switches only get a debug entry.
-                                    if (c.portDirection == PortDirection.IN)
+                                    // A name placed in several cells is read and declared once.
+                                    if (c.portDirection == PortDirection.IN && !SelectedPort.Contains(c.name))
                                     {
                                         //入力スイッチ(ボタン)をとる場合
                                         localVariable.Add((c.name, "digitalRead(\"" + c.name + "\")"));
@@ -403,9 +405,11 @@ namespace Seqduino.Core
                 }
                 sb_global.Insert(0, "\r\n");
                 sb_loop.Insert(0, "\r\n");
-                // debug_print() is called even when DebugMode is off and the method is never
-                // generated.
-                sb_loop.AppendLine("debug_print();");
+                // debug_print() exists only in debug mode.
+                if (DebugMode == true)
+                {
+                    sb_loop.AppendLine("debug_print();");
+                }
 
                 // These are one-based line numbers in the embedded template. Generated text is
                 // written before the template line at each position, so the template must keep
@@ -478,9 +482,10 @@ namespace Seqduino.Core
 
 
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                return ("", null);
+                err = true;
+                return (e.Message, null);
             }
 
         }
@@ -498,8 +503,8 @@ namespace Seqduino.Core
         }
 
         /// <summary>
-        /// Accepts only a non-empty string in which every character is a digit. There is no range
-        /// check, so a value too large for int still passes.
+        /// Accepts only a non-empty string in which every character is an ASCII digit. There is no
+        /// range check, so a value too large for int still passes.
         /// </summary>
         private static bool CheckTimer(String cnt)
         {
@@ -507,7 +512,7 @@ namespace Seqduino.Core
             {
                 return false;
             }
-            int result = Regex.Matches(cnt, @"[\d]").Count;
+            int result = Regex.Matches(cnt, @"[0-9]").Count;
             if (result == cnt.Length) return true;
             return false;
 

@@ -1160,7 +1160,7 @@ namespace Seqduino.Core
                 stack = tmp;
             }
 
-            for (int i = 1; i < rep.Count; i++)
+            for (int i = 0; i < rep.Count; i++)
             {
                 sb = this.Replace(sb, rep[i].target, "(" + rep[i].to + ")");
                 Console.WriteLine();

@@ -51,7 +51,8 @@ namespace Seqduino.Utility
         public static ComponentManager Read(string path)
         {
             ComponentManager obj;
-            var serializer = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+            // A diagram file may come from someone else, so only the diagram's own types are read.
+            var serializer = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter() { Binder = new DiagramBinder() };
 
             //ファイルから読み出して逆シリアル化
             using (var fs = new System.IO.FileStream(path, System.IO.FileMode.Open))
@@ -63,6 +64,32 @@ namespace Seqduino.Utility
         }
 
 
+
+        /// <summary>
+        /// Admits this program's types, the ints and the lists that hold them; any other type
+        /// named in a file stops the read.
+        /// </summary>
+        class DiagramBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            public override System.Type BindToType(string assemblyName, string typeName)
+            {
+                var t = System.Type.GetType(typeName + ", " + assemblyName, true);
+                if (!Allowed(t))
+                {
+                    throw new System.Runtime.Serialization.SerializationException(typeName);
+                }
+                return t;
+            }
+
+            static bool Allowed(System.Type t)
+            {
+                if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>))
+                {
+                    return Allowed(t.GetGenericArguments()[0]);
+                }
+                return t.Assembly == typeof(ComponentManager).Assembly || t.IsPrimitive;
+            }
+        }
 
         public static SettingFiles ReadPrefrence(string path)
         {

@@ -33,6 +33,7 @@ namespace LadderEditor.Tests
             UI.Get<ComboBox>(frm, "cmb_arduinoport").SelectedItem = "2";
             UI.Get<TextBox>(frm, "txt_comment").Text = "start";
             UI.Get<CheckBox>(frm, "chk_usingpullup").Checked = true;
+            UI.Get<CheckBox>(frm, "chk_comment").Checked = false;
             UI.Call(frm, "button1_Click", null, EventArgs.Empty);
 
             var c = cm.Com[0][0];
@@ -41,6 +42,7 @@ namespace LadderEditor.Tests
             Assert.Equal("2", c.Actual_Arduino_Port);
             Assert.Equal("start", c.comment);
             Assert.True(c.QinputPullUp);
+            Assert.False(c.IsCommentLinked);
         }
 
         [Fact]

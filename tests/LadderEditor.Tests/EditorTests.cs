@@ -152,6 +152,10 @@ namespace LadderEditor.Tests
             UI.Move(f, UI.At(1, 0));
             UI.Call(f, "menu_delete_row_Click", null, EventArgs.Empty);
             Assert.Empty(UI.Cm(f).Or);
+
+            UI.Cm(f).AddOr(new RowColumn(0, 0), new RowColumn(1, 0));
+            UI.Call(f, "menu_delete_column_Click", null, EventArgs.Empty);
+            Assert.Empty(UI.Cm(f).Or);
         }
 
         [Fact]

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Seqduino;
 using Seqduino.Core;
@@ -31,11 +33,15 @@ namespace LadderEditor.Tests
         [Fact]
         public void A_contact_reads_its_pin_and_drives_the_output()
         {
-            var cm = new ComponentManager(1, 2);
+            var cm = new ComponentManager(2, 2);
             Diagrams.Part(cm, 0, 0, Components.aSwitch, "X1", "2");
             Diagrams.Part(cm, 0, 1, Components.Output, "Y1", "13");
+            Diagrams.Part(cm, 1, 0, Components.aSwitch, "X2", "4").portDirection = PortDirection.OUT;
+            Diagrams.Part(cm, 1, 1, Components.Output, "Y1", "13");
             string code = ArduinoCodeMaker.GetCode(cm);
             Assert.Contains("#define X1 (digitalRead(2))", code);
+            Assert.Contains("#define X2 (digitalRead(4))", code);
+            Assert.Single(Regex.Matches(code, "int Y1 = 0;"));
             Assert.Contains("pinMode(2, INPUT);", code);
             Assert.Contains("Y1 = X1;", code);
             Assert.Contains("digitalWrite(13, Y1);", code);
@@ -166,7 +172,7 @@ namespace LadderEditor.Tests
             UI.Set(f, "cm", cm);
             var sf = UI.Get<Seqduino.Utility.SettingFiles>(f, "sf");
             sf.ArduinoDir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/"));
-            sf.Tmpdir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + "/";
+            sf.Tmpdir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + " sketches") + "/";
             sf.QSummaryShow = true;
             Directory.CreateDirectory(sf.Tmpdir);
             var port = UI.Get<ToolStripComboBox>(f, "cmb_port");
@@ -198,6 +204,12 @@ namespace LadderEditor.Tests
             Assert.Empty(UI.Cm(f).Or);
             Assert.Contains("Port: COM3", Shown());
             Assert.Contains("Uploading...", Shown());
+
+            File.WriteAllText(sf.Tmpdir + "arduino.exe", "#!/bin/sh\nhead -c 100000 /dev/zero | tr '\\0' w >&2\necho Uploading...\n");
+            Process.Start("chmod", "+x \"" + sf.Tmpdir + "arduino.exe\"").WaitForExit();
+            sf.ArduinoDir = sf.Tmpdir;
+            sf.QSummaryShow = false;
+            Assert.False((bool)UI.Call(f, "UploadDrawing", false, false, 1000));
         }
 
         [Fact]
