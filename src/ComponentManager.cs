@@ -189,7 +189,7 @@ namespace Seqduino
         /// </summary>
         /// <param name="column">列数</param>
         /// <returns>生成したコンポーネント型のリスト</returns>
-        public List<Component> NewComponentTrack(int column,bool QReportodified = true)
+        public List<Component> NewComponentTrack(int column,bool QReportModified = true)
         {
             List<Component> Ret = new List<Component>();
 
@@ -197,7 +197,7 @@ namespace Seqduino
             {
                 Ret.Add(NewComponent(Components.None));
             }
-            if(QReportodified)
+            if(QReportModified)
             {
                 modified = true;
 

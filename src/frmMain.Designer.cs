@@ -87,10 +87,10 @@ namespace Seqduino
             this.menu_delete_row = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator7 = new System.Windows.Forms.ToolStripSeparator();
             this.menu_add_column = new System.Windows.Forms.ToolStripMenuItem();
-            this.menu_add_column_below = new System.Windows.Forms.ToolStripMenuItem();
+            this.menu_add_column_right = new System.Windows.Forms.ToolStripMenuItem();
             this.menu_delete_column = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator11 = new System.Windows.Forms.ToolStripSeparator();
-            this.mwnu_cmmentLink = new System.Windows.Forms.ToolStripMenuItem();
+            this.menu_sync_comment = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator12 = new System.Windows.Forms.ToolStripSeparator();
             this.menu_copy_as_image = new System.Windows.Forms.ToolStripMenuItem();
             this.ofd = new System.Windows.Forms.OpenFileDialog();
@@ -388,7 +388,7 @@ namespace Seqduino
             this.btn_config.BackColor = System.Drawing.Color.Transparent;
             this.btn_config.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.None;
             this.btn_config.Name = "btn_config";
-            this.btn_config.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.btn_config.Click += new System.EventHandler(this.btn_config_Click);
             // 
             // btn_version
             // 
@@ -482,10 +482,10 @@ namespace Seqduino
             this.menu_delete_row,
             this.toolStripSeparator7,
             this.menu_add_column,
-            this.menu_add_column_below,
+            this.menu_add_column_right,
             this.menu_delete_column,
             this.toolStripSeparator11,
-            this.mwnu_cmmentLink,
+            this.menu_sync_comment,
             this.toolStripSeparator12,
             this.menu_copy_as_image});
             this.contextMenuStrip1.Name = "contextMenuStrip1";
@@ -555,11 +555,11 @@ namespace Seqduino
             this.menu_add_column.Name = "menu_add_column";
             this.menu_add_column.Click += new System.EventHandler(this.menu_add_column_Click);
             // 
-            // menu_add_column_below
+            // menu_add_column_right
             // 
-            resources.ApplyResources(this.menu_add_column_below, "menu_add_column_below");
-            this.menu_add_column_below.Name = "menu_add_column_below";
-            this.menu_add_column_below.Click += new System.EventHandler(this.menu_add_column_below_Click);
+            resources.ApplyResources(this.menu_add_column_right, "menu_add_column_right");
+            this.menu_add_column_right.Name = "menu_add_column_right";
+            this.menu_add_column_right.Click += new System.EventHandler(this.menu_add_column_right_Click);
             // 
             // menu_delete_column
             // 
@@ -572,11 +572,11 @@ namespace Seqduino
             this.toolStripSeparator11.Name = "toolStripSeparator11";
             resources.ApplyResources(this.toolStripSeparator11, "toolStripSeparator11");
             // 
-            // mwnu_cmmentLink
+            // menu_sync_comment
             // 
-            this.mwnu_cmmentLink.Name = "mwnu_cmmentLink";
-            resources.ApplyResources(this.mwnu_cmmentLink, "mwnu_cmmentLink");
-            this.mwnu_cmmentLink.Click += new System.EventHandler(this.mwnu_cmmentLink_Click);
+            this.menu_sync_comment.Name = "menu_sync_comment";
+            resources.ApplyResources(this.menu_sync_comment, "menu_sync_comment");
+            this.menu_sync_comment.Click += new System.EventHandler(this.menu_sync_comment_Click);
             // 
             // toolStripSeparator12
             // 
@@ -668,7 +668,7 @@ namespace Seqduino
         private System.Windows.Forms.ToolStripButton btn_version;
         private System.Windows.Forms.ToolStripButton btn_Print;
         private System.Windows.Forms.ToolStripMenuItem menu_add_row_below;
-        private System.Windows.Forms.ToolStripMenuItem menu_add_column_below;
+        private System.Windows.Forms.ToolStripMenuItem menu_add_column_right;
         private System.Windows.Forms.StatusStrip statusStrip1;
         private System.Windows.Forms.ToolStripStatusLabel lbl_status;
         private System.Windows.Forms.ToolStripProgressBar pb_status;
@@ -676,7 +676,7 @@ namespace Seqduino
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator10;
         private System.Windows.Forms.ToolStripButton btn_view_source;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator11;
-        private System.Windows.Forms.ToolStripMenuItem mwnu_cmmentLink;
+        private System.Windows.Forms.ToolStripMenuItem menu_sync_comment;
         private System.Windows.Forms.ToolStripButton btn_Theme;
         private System.Windows.Forms.ToolStripButton btn_counter;
         private System.Windows.Forms.ToolStripButton btn_reset;

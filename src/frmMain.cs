@@ -229,7 +229,7 @@ namespace Seqduino
             dc.Update(cm.Com, cm.Or);
         }
 
-        private void menu_add_column_below_Click(object sender, EventArgs e)
+        private void menu_add_column_right_Click(object sender, EventArgs e)
         {
             cm.AddColumn(RowColumn.getIndex(mp, dc.HeaderWidth, dc.UnitSize).column+1);
             UpdatePictureSize();
@@ -916,7 +916,7 @@ namespace Seqduino
             UploadDrawing(false, this.sf.IsRUN_ERR_Mode_ON);//false =通常モード
         }
 
-        private string GETR(List<RowColumn> rc)
+        private string GetComponentNames(List<RowColumn> rc)
         {
             var sb = new StringBuilder();
             foreach (var item in rc)
@@ -1355,13 +1355,13 @@ namespace Seqduino
             menu_add_row_below.Text = rm.GetString("menu_add_row_b");
             menu_delete_row.Text = rm.GetString("menu_delete_row");
             menu_add_column.Text = rm.GetString("menu_add_column_l");
-            menu_add_column_below.Text = rm.GetString("menu_add_column_r");
+            menu_add_column_right.Text = rm.GetString("menu_add_column_r");
             menu_delete_column.Text = rm.GetString("menu_delete_column");
-            mwnu_cmmentLink.Text= rm.GetString("menu_sync_comment");
+            menu_sync_comment.Text= rm.GetString("menu_sync_comment");
             menu_copy_as_image.Text = rm.GetString("menu_copy_as_image");
         }
 
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void btn_config_Click(object sender, EventArgs e)
         {
             frmPreference frm = new frmPreference(sf);
             frm.ShowDialog();
@@ -1480,7 +1480,7 @@ namespace Seqduino
             dc.Update(cm.Com, cm.Or);
         }
 
-        private void mwnu_cmmentLink_Click(object sender, EventArgs e)
+        private void menu_sync_comment_Click(object sender, EventArgs e)
         {
             if (MessageBox.Show(rm.GetString("msg_relay_automatically_name"), rm.GetString("confirmation"),
             MessageBoxButtons.YesNo,

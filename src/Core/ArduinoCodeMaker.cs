@@ -210,7 +210,7 @@ namespace Seqduino.Core
                                         }
                                     }
                                 }
-                                else if (cominfo.type == Components.Output && !IsTimerList(outputs, cominfo.name))
+                                else if (cominfo.type == Components.Output && !IsNameInList(outputs, cominfo.name))
                                 {
                                     // Coils that share a name drive one variable, declared once.
                                     outputs.Add(cominfo);
@@ -343,7 +343,7 @@ namespace Seqduino.Core
                     code_vars_init.AppendLine("MsTimer2::set(100, timer_int); //100 ms interval \r\nMsTimer2::start();");
                 }
 
-                int numtest = 0;
+                int suffix_number = 0;
                 Dictionary<string, string> components_names = new Dictionary<string, string>();
 
                 Dictionary<string, string> namechange = new Dictionary<string, string>();
@@ -363,7 +363,7 @@ namespace Seqduino.Core
                             if (components_names.ContainsKey(cm.Com[row][column].name))
                             {
                                 string temp = cm.Com[row][column].name;
-                                cm.Com[row][column].name += "__" + (numtest++).ToString();
+                                cm.Com[row][column].name += "__" + (suffix_number++).ToString();
                                 namechange.Add(cm.Com[row][column].name, temp);
                             }
                             else
@@ -484,16 +484,16 @@ namespace Seqduino.Core
         }
 
         /// <summary>
-        /// すでにタイマーが存在しているか調べるにゃん
+        /// すでに同じ名前の部品がリストにあるか調べる
         /// </summary>
-        /// <param name="timer"></param>
+        /// <param name="components"></param>
         /// <param name="name"></param>
         /// <returns></returns>
-        static bool IsTimerList(List<Component> timer, string name)
+        static bool IsNameInList(List<Component> components, string name)
         {
-            for (int i = 0; i < timer.Count; i++)
+            for (int i = 0; i < components.Count; i++)
             {
-                if (timer[i].name == name)
+                if (components[i].name == name)
                 {
                     return true;
                 }

@@ -135,7 +135,7 @@ namespace LadderEditor.Tests
 
             UI.Move(f, UI.At(1, 1));
             UI.Call(f, "menu_add_row_Click", null, EventArgs.Empty);
-            UI.Call(f, "menu_add_column_below_Click", null, EventArgs.Empty);
+            UI.Call(f, "menu_add_column_right_Click", null, EventArgs.Empty);
             var or = Assert.Single(UI.Cm(f).Or);
             Assert.Equal(new RowColumn(2, 1), or.from);
             Assert.Equal(5, UI.Cm(f).Com.Count);
@@ -178,7 +178,7 @@ namespace LadderEditor.Tests
             Diagrams.Part(cm, 0, 4, Components.Output, "Y1").comment = "lamp";
             Diagrams.Part(cm, 1, 0, Components.aSwitch, "Y1");
             Diagrams.Part(cm, 2, 0, Components.bSwitch, "X1");
-            UI.Answer(DialogResult.Yes, () => UI.Call(f, "mwnu_cmmentLink_Click", null, EventArgs.Empty));
+            UI.Answer(DialogResult.Yes, () => UI.Call(f, "menu_sync_comment_Click", null, EventArgs.Empty));
             Assert.Equal("lamp", cm.Com[1][0].comment);
             Assert.Equal("", cm.Com[2][0].comment);
         }
