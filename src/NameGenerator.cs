@@ -14,7 +14,7 @@ namespace Seqduino
 
         public NameGenerator()
         {
-            for (var i = 0; i < (int)Enum.GetValues(typeof(Components)).Length; i++)
+            for (var i = 0; i < Enum.GetValues(typeof(Components)).Length; i++)
             {
                 name_index.Add(0);
             }

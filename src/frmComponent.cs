@@ -258,7 +258,7 @@ namespace Seqduino
                 // 共通で使う項目
                 if (r == Components.None || r == Components.aSwitch || r == Components.bSwitch || r == Components.Output || r == Components.timer || r == Components.wire || r == Components.counter)
                 {
-                    cmb_type.Items.Add(((Components)i).ToString());
+                    cmb_type.Items.Add(r.ToString());
                 }
             }
 

@@ -475,7 +475,7 @@ namespace Seqduino
             }
             else
             {
-                dc.DrawSelectingBox(cm.Com, e.Location, cm.Or, mp_slected == Components.ORWire ? true : false, false);
+                dc.DrawSelectingBox(cm.Com, e.Location, cm.Or, mp_slected == Components.ORWire, false);
             }
 
             mp = e.Location;
@@ -1404,13 +1404,11 @@ namespace Seqduino
         {
             dc.DrawSelectingBox(cm.Com, new Point(int.MaxValue, int.MaxValue), cm.Or, false ,false);
 
-            SizeD pdf_size = new SizeD();
-            SizeD size = pdf_size;
+            SizeD size = new SizeD();
             // Left and Top offsets are subtracted from the margin size as well, so the usable area
             // is smaller than the margin bounds.
-            pdf_size.Width = e.MarginBounds.Width - e.MarginBounds.Left;
-            pdf_size.Height = e.MarginBounds.Height - e.MarginBounds.Top - 30;
-            size = pdf_size;
+            size.Width = e.MarginBounds.Width - e.MarginBounds.Left;
+            size.Height = e.MarginBounds.Height - e.MarginBounds.Top - 30;
 
 
             List<Bitmap> bmp = new List<Bitmap>();

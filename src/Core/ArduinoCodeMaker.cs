@@ -320,7 +320,6 @@ namespace Seqduino.Core
                     // collected.
                     code_vars.Insert(0, "#include <MsTimer2.h> \r\n");
                     StringBuilder timertext = new StringBuilder();
-                    StringBuilder counttext = new StringBuilder();
 
                     for (int i = 0; i < timers.Count; i++)
                     {
@@ -338,7 +337,7 @@ namespace Seqduino.Core
                         }
                     }
 
-                    code_func.AppendFormat("void timer_int()\r\n{{\r\n {0} \r\n  \r\n {1} \r\n }}\r\n", counttext.ToString(), timertext.ToString());
+                    code_func.AppendFormat("void timer_int()\r\n{{\r\n  \r\n  \r\n {0} \r\n }}\r\n", timertext.ToString());
                     // Timer counts are in 100 ms ticks because of this interval.
                     code_vars_init.AppendLine("MsTimer2::set(100, timer_int); //100 ms interval \r\nMsTimer2::start();");
                 }

@@ -732,9 +732,7 @@ namespace Seqduino.Core
         {
             Regex r = new Regex(@"\b" + target + @"\b");
 
-            string str = sb.ToString();
-            str = r.Replace(str, to);
-            return str;
+            return r.Replace(sb, to);
 
         }
 
