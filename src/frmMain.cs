@@ -787,7 +787,7 @@ namespace Seqduino
 
 
                 //使われていない行を削除する
-                List<int> while_delete_index = new List<int>();
+                List<int> empty_row_index = new List<int>();
                 for (int i = 0; i < cm.Com.Count; i++)
                 {
                     bool exists = false;
@@ -807,23 +807,23 @@ namespace Seqduino
 
                     if (exists == false)
                     {
-                        while_delete_index.Add(i);
+                        empty_row_index.Add(i);
                     }
                 }
 
                 //削除行のORワイヤーを削除する
-                List<int> while_delete_index_or = new List<int>();
+                List<int> empty_row_or_index = new List<int>();
                 for (int i = 0; i < cm.Or.Count; i++)
                 {
-                    if (cm.IsIndexInList(cm.Or[i].from.row, while_delete_index) == true)
+                    if (cm.IsIndexInList(cm.Or[i].from.row, empty_row_index) == true)
                     {
-                        while_delete_index_or.Add(i);
+                        empty_row_or_index.Add(i);
                         continue;
                     }
 
-                    if (cm.IsIndexInList(cm.Or[i].to.row, while_delete_index) == true)
+                    if (cm.IsIndexInList(cm.Or[i].to.row, empty_row_index) == true)
                     {
-                        while_delete_index_or.Add(i);
+                        empty_row_or_index.Add(i);
                         continue;
                     }
                 }
@@ -831,17 +831,17 @@ namespace Seqduino
                 // OR wires are removed before the rows, while their indices still hold, walking
                 // the collected indices from last to first so that removing one does not shift
                 // the positions still to be removed.
-                for (int i = while_delete_index_or.Count - 1; i >= 0; i--)
+                for (int i = empty_row_or_index.Count - 1; i >= 0; i--)
                 {
-                    cm.DeleteOr(while_delete_index_or[i]);
+                    cm.DeleteOr(empty_row_or_index[i]);
                 }
 
                 // Deletes rows whose only cells are wires, resets, relays or empty, from the
                 // bottom up so earlier indices stay valid. The loop stops at index 1, so the first
                 // listed empty row is always kept and the grid never becomes zero rows.
-                for (int i = while_delete_index.Count - 1; i >= 1; i--)
+                for (int i = empty_row_index.Count - 1; i >= 1; i--)
                 {
-                    cm.DeleteRow(while_delete_index[i]);
+                    cm.DeleteRow(empty_row_index[i]);
                 }
 
                 UpdatePictureSize();
@@ -1149,8 +1149,8 @@ namespace Seqduino
                     if ((cm.Com[i][j].type == Components.Output || cm.Com[i][j].type == Components.reset || cm.Com[i][j].type == Components.timer || cm.Com[i][j].type == Components.counter || cm.Com[i][j].type == Components.Relay || cm.Com[i][j].type == Components.aSwitch || cm.Com[i][j].type == Components.bSwitch) && OutputFound == true)
                     {
                         string errmsg = string.Format("({0}, {1})=>{2}", i + 1, j + 1, cm.Com[i][j].name);
-                        frmViewSource frmold = new frmViewSource(rm.GetString("error_switch_exists_after_output") + rm.GetString("please_check_row_column") + "\r\n" + errmsg, rm.GetString("err_msg"));
-                        frmold.Show();
+                        frmViewSource frm = new frmViewSource(rm.GetString("error_switch_exists_after_output") + rm.GetString("please_check_row_column") + "\r\n" + errmsg, rm.GetString("err_msg"));
+                        frm.Show();
                         return true;
                     }
 
